@@ -1,0 +1,1 @@
+public enum ADCVideoZoneType {None, Interstitial, V4VC};
